@@ -1,0 +1,5 @@
+namespace Zalvotia.Iot.Subside.Localization;
+
+public class SubsideResource
+{
+}

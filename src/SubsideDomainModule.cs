@@ -1,0 +1,11 @@
+using Volo.Abp.Modularity;
+
+namespace Zalvotia.Iot.Subside;
+
+public class SubsideDomainModule : AbpModule
+{
+}
+
+public class SubsideApplicationContractsModule : AbpModule
+{
+}
