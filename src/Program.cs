@@ -16,7 +16,7 @@ using var scope = app.Services.CreateScope();
 scope.ServiceProvider.GetRequiredService<SubsideDbContext>().Database.EnsureCreated();
 app.UseExceptionHandler(new ExceptionHandlerOptions
 {
-    StatusCodeSelector = exception => exception is UnauthorizedAccessException ? 403 : exception is System.Collections.Generic.KeyNotFoundException ? 404 : 500
+    StatusCodeSelector = e => e is UnauthorizedAccessException ? 403 : e is System.Collections.Generic.KeyNotFoundException ? 404 : 500
 });
 app.MapControllers();
 app.Run();

@@ -1,4 +1,4 @@
-// Stand-in for the ABP packages not served here; the X-Permissions header stands in for sign-in.
+// Stand-in for the ABP packages not served here; X-Permissions stands in for sign-in.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System;
-using System.Net.Http;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -16,7 +15,7 @@ public class SubsideTests
     private readonly WebApplicationFactory<Program> _factory = new WebApplicationFactory<Program>()
         .WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:Default", $"Data Source={System.IO.Path.GetTempFileName()}"));
 
-    private readonly HttpClient _http;
+    private readonly System.Net.Http.HttpClient _http;
 
     public SubsideTests()
     {
