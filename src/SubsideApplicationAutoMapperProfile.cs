@@ -1,5 +1,7 @@
 using Zalvotia.Iot.Subside.Infos;
 using Zalvotia.Iot.Subside.Infos.Dtos;
+using Zalvotia.Iot.Subside.Records;
+using Zalvotia.Iot.Subside.Records.Dtos;
 using AutoMapper;
 
 namespace Zalvotia.Iot.Subside;
@@ -8,7 +10,6 @@ public class SubsideApplicationAutoMapperProfile : Profile
 {
     public SubsideApplicationAutoMapperProfile()
     {
-
         CreateMap<SubsideClient, SubsideClientDto>();
         // MemberList.Source makes validation check that every member of the create DTO maps onto a
         // client; target members with no source are not reported.
@@ -21,8 +22,8 @@ public class SubsideApplicationAutoMapperProfile : Profile
         CreateMap<CreateSubsideNodeDto, SubsideNode>(MemberList.Source);
         CreateMap<UpdateSubsideNodeDto, SubsideNode>(MemberList.Source);
 
-        CreateMap<Zalvotia.Iot.Subside.Records.SubsideRecord, Zalvotia.Iot.Subside.Records.Dtos.SubsideRecordDto>();
-        CreateMap<Zalvotia.Iot.Subside.Records.Dtos.CreateSubsideRecordDto, Zalvotia.Iot.Subside.Records.SubsideRecord>(MemberList.Source);
-        CreateMap<Zalvotia.Iot.Subside.Records.Dtos.UpdateSubsideRecordDto, Zalvotia.Iot.Subside.Records.SubsideRecord>(MemberList.Source);
+        CreateMap<SubsideRecord, SubsideRecordDto>();
+        CreateMap<CreateSubsideRecordDto, SubsideRecord>(MemberList.Source);
+        CreateMap<UpdateSubsideRecordDto, SubsideRecord>(MemberList.Source);
     }
 }
