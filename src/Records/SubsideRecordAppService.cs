@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Volo.Abp.Application.Dtos;
 using Volo.Abp.Domain.Repositories;
 using Zalvotia.Iot.Subside.Infos;
-using Zalvotia.Iot.Subside.Records;
 using Zalvotia.Iot.Subside.Records.Dtos;
 using Volo.Abp.Application.Services;
 
